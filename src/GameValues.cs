@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty holder; nothing in it yet.
+/// </summary>
+public class GameValues
+{
+}

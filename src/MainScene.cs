@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MainScene : FR_TimeManager { 
+
+    void Awake()
+    {
+        LocaleManager.LoadLocaleSetting();
+    }
+
+    void Start()
+    {
+        // The game always begins in this map at this position, facing -1.
+        MapManager.GoToMap("01_AceRoom", 0, -0.8f, -1);
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+
+public class Map_01_0_FCMachine : NPC
+{
+	/// <summary>
+	/// 設置預設事件，由子類別依需求重寫
+	/// </summary>
+	protected override void SetEvents()
+	{
+		// Investigating sets MAP_01_FC_MACHINE, after which only the short already-surveyed line
+		// plays.
+		CreateNewEvent(null, Show, Event_001);
+
+		// 調查完顯示是否調查
+		List<TriggerEvent> triggerEvents = new List<TriggerEvent>
+		{
+			new TriggerSwitchEvent
+			(
+				"MAP_01_FC_MACHINE",
+				true
+			)
+		};
+		CreateNewEvent(triggerEvents, Show, Event_002);
+	}
+
+	/// <summary>
+	/// 查看FC機器。
+	/// </summary>
+	private void Event_001()
+	{
+		WindowManager.CallDialog("01_ace_room_change/06_fc_machine", () =>
+		{
+			SavefileManager.SetSwitch("MAP_01_FC_MACHINE", true);
+			CommonEvent.AceRoomAllSurveyCheck();
+		});
+	}
+
+	/// <summary>
+	/// 是否調查
+	/// </summary>
+	private void Event_002()
+	{
+		WindowManager.CallDialog("01_ace_room_change/01_is_survey", (System.Action)null);
+	}
+
+}

@@ -1,0 +1,42 @@
+using System.Collections;
+using UnityEngine;
+
+public class MiniGame_CherryItem : MiniGame_Item
+{
+    public float moveSpeed = 5;
+    public float height = 10;
+
+    private void Start()
+    {
+        // Ping-pongs from +height to -height every 0.5s.
+        iTween.ValueTo(gameObject, new Hashtable {
+            { "from", height },
+            { "to", -height },
+            { "easeType", iTween.EaseType.linear },
+            { "loopType", iTween.LoopType.pingPong },
+            { "onUpdate", "MoveAction" },
+            { "onUpdateTarget", gameObject },
+            { "time", 0.5f }
+        });
+    }
+
+    protected override void TouchPlayerEvent(Collider2D collision)
+    {
+        TakeScore();
+        Destroy(gameObject);
+    }
+
+    protected override void TouchGroundEvent(Collider2D collision)
+    {
+        
+    }
+
+    void MoveAction(float value)
+    {
+        Vector3 pos = transform.position;
+        // Adds an offset each update rather than setting a position, so the item drifts by value
+        // times moveSpeed each frame.
+        pos.y += value * moveSpeed;
+        transform.position = pos;
+    }
+}
