@@ -1,4 +1,3 @@
-using lady;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
