@@ -26,9 +26,9 @@ public static class Program
             if (words.Length == 0) continue;
             int frames = words.Length > 1 ? int.Parse(words[1]) : 1;
             KeyCode key = words[0] == "wait" ? KeyCode.None : Key(words[0]);
-            Input.SetKey(key, true);
+            if (key != KeyCode.None) Input.SetKey(key, true);
             for (int i = 0; i < frames; i++) Engine.Frame();
-            Input.SetKey(key, false);
+            if (key != KeyCode.None) Input.SetKey(key, false);
             Print();
         }
     }

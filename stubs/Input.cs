@@ -1,36 +1,34 @@
 // Stand-in for Unity's Input: the host presses and releases keys with SetKey; a key counts as
 // "down" in the first frame after it went down.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 
         // The stand-in's own call, for the host.
-        public static void SetKey(KeyCode key, bool pressed)
+        public static void SetKey(KeyCode key, bool down)
         {
-            if (pressed) held.Add(key);
-            else held.Remove(key);
+            if (down && held.Add(key)) pressed.Add(key);
+            else if (!down) held.Remove(key);
         }
 
         internal static void ReleaseAll()
         {
             held.Clear();
-            heldLastFrame.Clear();
+            pressed.Clear();
             down.Clear();
         }
 
         internal static void BeginFrame()
         {
             down.Clear();
-            down.UnionWith(held.Where(k => !heldLastFrame.Contains(k)));
-            heldLastFrame.Clear();
-            heldLastFrame.UnionWith(held);
+            down.UnionWith(pressed);
+            pressed.Clear();
         }
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);

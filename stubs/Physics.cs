@@ -46,8 +46,11 @@ namespace UnityEngine
 
         internal static void Reset() => contacts.Clear();
 
+        // Objects waiting to be destroyed at the end of the frame take no part any more.
         static List<BoxCollider2D> Colliders() =>
-            Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList();
+            Engine.AllObjects().Where(g => g.activeInHierarchy && !Leaving(g)).SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList();
+
+        static bool Leaving(GameObject go) => Engine.pendingDestroy.Contains(go) || (go.transform.parent != null && Leaving(go.transform.parent.gameObject));
 
         static bool HasBody(Component c) => c.gameObject.GetComponent<Rigidbody2D>() != null;
 
@@ -62,7 +65,7 @@ namespace UnityEngine
         {
             float dt = Engine.FrameTime;
             List<BoxCollider2D> colliders = Colliders();
-            foreach (Rigidbody2D rb in Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null).ToList())
+            foreach (Rigidbody2D rb in Engine.AllObjects().Where(g => g.activeInHierarchy && !Leaving(g)).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null).ToList())
             {
                 rb.velocity = rb.velocity + gravity * (rb.gravityScale * dt);
                 rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * dt);
