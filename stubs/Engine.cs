@@ -71,7 +71,6 @@ namespace UnityEngine
             components.Add(transform);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool inScene => prefab == null && !destroyed;
@@ -294,11 +293,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int frameCount;
 
-        public static int FrameCount => frameCount;
-
-        // The top-level objects of the scene, in the order they were made.
-        public static IReadOnlyList<GameObject> Roots => roots;
-
+        // Every object of the scene, each parent before its children, for the host to draw.
         public static IEnumerable<GameObject> AllObjects()
         {
             var stack = new Stack<Transform>(roots.Select(r => r.transform).Reverse());

@@ -98,7 +98,7 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             string file = scenes[pending];
             pending = null;
-            foreach (GameObject go in Engine.Roots.ToList()) Object.Destroy(go);
+            foreach (GameObject go in Engine.roots.ToList()) Object.Destroy(go);
             Engine.FlushDestroys();
             using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file));
             Prefab.Build(doc.RootElement.Clone(), null, file);
