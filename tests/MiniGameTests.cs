@@ -93,6 +93,11 @@ public class MiniGameTests
         Assert.Equal(2, Hearts);
         Host.Run(5);
         Assert.Equal(2, Hearts);
+        Host.Run(30);
+        GameObject bullet = Object.Instantiate(Resources.Load("Prefabs/MiniGame/BlackPowerBullet") as GameObject, player.transform);
+        bullet.GetComponent<MiniGame_Bullet>().attacker = Host.Find<MiniGame_DollMonster>();
+        Host.Run(2);
+        Assert.Equal(1, Hearts);
 
         Hold(KeyCode.RightArrow, () => Hearts == 0);
         Host.Run(150);
