@@ -47,8 +47,9 @@ namespace UnityEngine
         internal static void Reset() => contacts.Clear();
 
         // Objects waiting to be destroyed at the end of the frame take no part any more.
-        static List<BoxCollider2D> Colliders() =>
-            Engine.AllObjects().Where(g => g.activeInHierarchy && !Leaving(g)).SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList();
+        static List<GameObject> Taking() => Engine.AllObjects().Where(g => g.activeInHierarchy && !Leaving(g)).ToList();
+
+        static List<BoxCollider2D> Colliders(List<GameObject> objects) => objects.SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList();
 
         static bool Leaving(GameObject go) => Engine.pendingDestroy.Contains(go) || (go.transform.parent != null && Leaving(go.transform.parent.gameObject));
 
@@ -64,14 +65,16 @@ namespace UnityEngine
         internal static void Step()
         {
             float dt = Engine.FrameTime;
-            List<BoxCollider2D> colliders = Colliders();
-            foreach (Rigidbody2D rb in Engine.AllObjects().Where(g => g.activeInHierarchy && !Leaving(g)).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null).ToList())
+            List<GameObject> objects = Taking();
+            List<BoxCollider2D> colliders = Colliders(objects);
+            List<BoxCollider2D> grounds = colliders.Where(c => !c.isTrigger && !HasBody(c)).ToList();
+            foreach (Rigidbody2D rb in objects.Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null))
             {
                 rb.velocity = rb.velocity + gravity * (rb.gravityScale * dt);
                 rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * dt);
                 foreach (BoxCollider2D own in colliders.Where(c => c.gameObject == rb.gameObject && !c.isTrigger))
                 {
-                    foreach (BoxCollider2D ground in colliders.Where(c => !c.isTrigger && !HasBody(c)))
+                    foreach (BoxCollider2D ground in grounds)
                     {
                         PushOut(rb, own, ground);
                     }
@@ -138,7 +141,7 @@ namespace UnityEngine
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
         {
-            foreach (BoxCollider2D c in Colliders())
+            foreach (BoxCollider2D c in Colliders(Taking()))
             {
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 var (min, max) = c.Bounds();
