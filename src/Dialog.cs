@@ -51,7 +51,7 @@ public class Dialog : Window {
         this.callback = callback;
         dialogText.text = "";
         nameText.text = "";
-        // The arrow bobs from the start but stays hidden until a line has finished typing.
+        // The arrow bobs from the start but stays hidden until a line is shown whole.
         SetArrowAnimate();
         arrow.SetActive(false);
         dialogCommands = WindowManager.GetDialogCommands();
@@ -313,6 +313,7 @@ public class Dialog : Window {
         // isCompleted stops AutoText, so the index is not advanced past the end.
         wordIndex = currentDialogData.text.Length -1;
         dialogText.text = currentDialogData.text;
+        arrow.SetActive(true);
     }
 
     void AutoText()
@@ -327,7 +328,7 @@ public class Dialog : Window {
             // Runs in FixedUpdate, so at most one character is added per physics step, however
             // small speed is.
             time = Time.time + speed;
-            dialogText.text += currentDialogData.text[wordIndex];
+            if (wordIndex < currentDialogData.text.Length) dialogText.text += currentDialogData.text[wordIndex];
             wordIndex++;
             PlaySE();
             //打完了

@@ -130,7 +130,7 @@ public abstract class Map : FR_TimeManager
             theScale.x = towards * Mathf.Abs(theScale.x);
         }
 
-        data.towards = theScale.x;
+        data.towards = Mathf.Sign(theScale.x);
         player.transform.localScale = theScale;
     }
 

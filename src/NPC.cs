@@ -67,7 +67,7 @@ public abstract class NPC : MapEvent
     {
         // Re-checked at survey time, as switches may have changed since Awake.
         establishEvent = GetEstablishEvent();
-        if(establishEvent.handle != null) 
+        if(establishEvent != null && establishEvent.handle != null) 
         {
             establishEvent.handle();
         }

@@ -48,9 +48,8 @@ public class Player : MonoBehaviour
         Debug.Log("角色接触物体：" + collision.name + "，ID=" + collision.GetInstanceID());
         MapEvent mapEvent = collision.GetComponent<MapEvent>();
         int id = collision.GetInstanceID();
-        // Stores the component even when it is null, so a trigger without a MapEvent still counts
-        // toward the touch total.
-        if(!touchMapEvents.ContainsKey(id)) touchMapEvents.Add(id, mapEvent);
+        // A trigger without a MapEvent is not stored, so it cannot be surveyed.
+        if(mapEvent != null && !touchMapEvents.ContainsKey(id)) touchMapEvents.Add(id, mapEvent);
     }
 
     private void OnTriggerExit2D(Collider2D collision)

@@ -89,8 +89,7 @@ public class WindowManager : MonoBehaviour
             Debug.LogError("找不到文件：" + "Locale/" + ceshiPath +"/" + textPath);
             return;
         }
-        // Lines of length 0 or 1 are dropped before pairing, so a one-character text line would
-        // shift the pairs.
+        // Blank lines are dropped before pairing.
         List<string> items = FilterArray(resourceAsset.text.Split(System.Environment.NewLine.ToCharArray())) ;
         List<DialogData> dialogDatas = new List<DialogData>();
 
@@ -114,8 +113,8 @@ public class WindowManager : MonoBehaviour
                 i ++;
                 continue;
             }
-            // A speech header on the last line has no text line, and items[i + 1] throws.
-            DialogData dialogData1 = StringToDialogData(items[i], items[i + 1]);
+            // A speech header on the last line has no text line and gets an empty text.
+            DialogData dialogData1 = StringToDialogData(items[i], i + 1 < items.Count ? items[i + 1] : "");
             dialogDatas.Add(dialogData1);
             i += 2;
         }
@@ -140,9 +139,7 @@ public class WindowManager : MonoBehaviour
     {
         List<string> list = new List<string>();
         foreach(var value in items) {
-            // Trimming happens after the length check, so whitespace-only lines longer than one
-            // character still pass.
-            if(value.Length <= 1) continue;
+            if(value.Trim().Length == 0) continue;
             list.Add(value.Trim());
         }
         return list;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -52,6 +53,13 @@ public class GameTests
         Host.Press(KeyCode.LeftArrow, 2);
         Assert.Equal(-1, Host.Player.localScale.x);
         Assert.Equal(-1, SavefileManager.GetCurrentSavefile().towards);
+
+        // A player scaled by 2 keeps its size when placed again with an unchanged facing.
+        Host.Player.localScale = new Vector3(2, 2, 1);
+        MapManager.SetPlayerPosition(0, -0.8f);
+        MapManager.SetPlayerPosition(0, -0.8f);
+        Assert.Equal(-2, Host.Player.localScale.x);
+        Assert.Equal(-1, SavefileManager.GetCurrentSavefile().towards);
     }
 
     [Fact]
@@ -59,6 +67,12 @@ public class GameTests
     {
         StartInChangedRoom();
         Host.WalkTo(-2.0f);
+        // A trigger with no event beside the machine is not offered.
+        var plain = new GameObject("Plain");
+        plain.AddComponent<BoxCollider2D>().isTrigger = true;
+        plain.transform.SetParent(Host.Player.parent);
+        plain.transform.position = Host.Player.position;
+        Host.Run(1);
 
         Host.Survey();
         Assert.True(SavefileManager.GetSwitch("MAP_01_FC_MACHINE"));
@@ -117,6 +131,25 @@ public class GameTests
         Host.Run(1);
         Assert.Equal("阿尔伯特", Host.Find<Dialog>().nameText.text);
         Assert.Same(Resources.Load<Sprite>("Sprites/Avatar/albert/normal"), Host.Find<Dialog>().avatar.sprite);
+    }
+
+    [Fact]
+    public void DialogScriptKeepsShortLinesDropsBlankOnesAndEndsOnAHeaderWithNoText()
+    {
+        Host.Start("Game");
+        Host.Idle();
+        bool done = false;
+
+        WindowManager.CallDialog("tests/odd_lines", () => done = true);
+        Host.Run(2);
+        Assert.Equal(new[] { "小星", "嗯" }, new[] { Host.Find<Dialog>().nameText.text, Host.Find<Dialog>().dialogText.text });
+        SurveyFirstLine();
+        Assert.Equal(new[] { "阿尔伯特", "好。" }, new[] { Host.Find<Dialog>().nameText.text, Host.Find<Dialog>().dialogText.text });
+        Host.Press(KeyCode.Z);
+        Host.Run(5);
+        Assert.Equal("", Host.Find<Dialog>().dialogText.text);
+        Host.Idle();
+        Assert.True(done);
     }
 
     [Fact]
@@ -211,6 +244,28 @@ public class GameTests
         Transform tong = Host.Find<Map_02_NPC_Tong>().transform;
         Assert.Equal(new Vector3(-0.98f, -0.55f, 0).ToString(), tong.localPosition.ToString());
         Assert.Equal(-1, tong.localScale.x);
+    }
+
+    // An NPC whose one event needs a switch.
+    class SwitchedNPC : NPC
+    {
+        protected override void SetEvents() =>
+            CreateNewEvent(new List<TriggerEvent> { new TriggerSwitchEvent("test_npc", true) }, Show, () => SavefileManager.SetSwitch("test_npc_talk", true));
+    }
+
+    [Fact]
+    public void NPCWhoseEventNoLongerHoldsDoesNothingWhenSurveyed()
+    {
+        Host.Start("Game");
+        SavefileManager.SetSwitch("test_npc", true);
+        NPC npc = new GameObject("NPC").AddComponent<SwitchedNPC>();
+        npc.Handle();
+        Assert.True(SavefileManager.GetSwitch("test_npc_talk"));
+
+        SavefileManager.SetSwitch("test_npc", false);
+        SavefileManager.SetSwitch("test_npc_talk", false);
+        npc.Handle();
+        Assert.False(SavefileManager.GetSwitch("test_npc_talk"));
     }
 
     [Fact]
