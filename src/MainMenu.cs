@@ -83,10 +83,8 @@ public class MainMenu : StackComponent
         Destroy(gameObject);
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
-        // Input is read in FixedUpdate, so a key press that lands between physics steps can be
-        // missed.
         if (isEnabled == false 
             || Time.time <= currentTime)
         {
