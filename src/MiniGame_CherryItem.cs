@@ -5,6 +5,7 @@ public class MiniGame_CherryItem : MiniGame_Item
 {
     public float moveSpeed = 5;
     public float height = 10;
+    private float lastValue;
 
     private void Start()
     {
@@ -34,9 +35,10 @@ public class MiniGame_CherryItem : MiniGame_Item
     void MoveAction(float value)
     {
         Vector3 pos = transform.position;
-        // Adds an offset each update rather than setting a position, so the item drifts by value
-        // times moveSpeed each frame.
-        pos.y += value * moveSpeed;
+        // Adds the change since the last update, times moveSpeed, so the item swings around its
+        // own spot.
+        pos.y += (value - lastValue) * moveSpeed;
+        lastValue = value;
         transform.position = pos;
     }
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 public class MiniGame_FloatState : MonoBehaviour
 {
     public float height = 3;
+    private float lastValue;
 
     void Start()
     {
@@ -16,9 +17,9 @@ public class MiniGame_FloatState : MonoBehaviour
     private void MoveAction(float value)
     {
         Vector3 pos = transform.position;
-        // Adds the value each update rather than setting it, so the shift builds up from frame to
-        // frame instead of swinging around a fixed spot.
-        pos.y += value;
+        // Adds the change since the last update, so the object swings around its own spot.
+        pos.y += value - lastValue;
+        lastValue = value;
         transform.position = pos;
     }
 }

@@ -242,7 +242,7 @@ public class MiniGame_Player : MiniGame_Character
         }
         else
         {
-            PlayClip(deadClip);
+            PlayClip(hurtClip);
             animator.SetBool("hurt", true);
         }
 

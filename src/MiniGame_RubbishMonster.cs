@@ -63,7 +63,7 @@ public class MiniGame_RubbishMonster : MiniGame_Enemy
 
                 Destroy(collision.gameObject);
                 
-                if (currentAttackCount >= attackCount)
+                if (currentAttackCount == attackCount)
                 {
                     ySpeed -= 50;
                     moveSpeed += 100;
