@@ -139,7 +139,7 @@ public class WindowManager : MonoBehaviour
     {
         List<string> list = new List<string>();
         foreach(var value in items) {
-            if(value.Trim().Length == 0) continue;
+            if(string.IsNullOrWhiteSpace(value)) continue;
             list.Add(value.Trim());
         }
         return list;
