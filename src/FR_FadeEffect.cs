@@ -10,8 +10,8 @@ public class FR_FadeEffect : FR_TimeManager
     private Action callbackAction;
     private float fadeTime;
     private float delayTime;
-    private float fromAplah;
-    private float toAplah;
+    private float fromAlpha;
+    private float toAlpha;
     private Color color;
     private string type;
     private Canvas canvas;
@@ -46,17 +46,17 @@ public class FR_FadeEffect : FR_TimeManager
         switch (this.type)
         {
             case "fadein":
-                fromAplah = 1.0f;
-                toAplah = 0.0f;
+                fromAlpha = 1.0f;
+                toAlpha = 0.0f;
                 break;
 
             case "fadeout":
-                fromAplah = 0.0f;
-                toAplah = 1.0f;
+                fromAlpha = 0.0f;
+                toAlpha = 1.0f;
                 break;
         }
 
-        color.a = fromAplah;
+        color.a = fromAlpha;
     }
 
     public void StartAnimate()
@@ -66,11 +66,11 @@ public class FR_FadeEffect : FR_TimeManager
             initAction();
         }
 
-        // The alpha goes linearly from fromAplah to toAplah over fadeTime, and each step calls
+        // The alpha goes linearly from fromAlpha to toAlpha over fadeTime, and each step calls
         // Fade.
         iTween.ValueTo(gameObject, new Hashtable {
-            { "from", fromAplah },
-            { "to", toAplah },
+            { "from", fromAlpha },
+            { "to", toAlpha },
             { "easeType", iTween.EaseType.linear },
             { "onUpdate", "Fade" },
             { "onUpdateTarget", gameObject },

@@ -24,7 +24,7 @@ public class MiniGame_BombMonster : MiniGame_Enemy
             return;
         }
 
-        Vector3 japanChe = transform.localScale;
+        Vector3 scale = transform.localScale;
 
         if (isSeparate)
         {
@@ -34,7 +34,7 @@ public class MiniGame_BombMonster : MiniGame_Enemy
             {
                 moveSpeed = 0;
             }
-            speed.x = moveSpeed * japanChe.x * -1;
+            speed.x = moveSpeed * scale.x * -1;
             // Falls faster each step, since y speed drops by gravity every step.
             speed.y -= gravity;
             rb.velocity = speed; 
@@ -42,7 +42,7 @@ public class MiniGame_BombMonster : MiniGame_Enemy
         else
         {
             // Before separating, the enemy moves only along x at a steady speed.
-            rb.velocity = new Vector2(moveSpeed * japanChe.x * -1, 0);
+            rb.velocity = new Vector2(moveSpeed * scale.x * -1, 0);
         }
         
     }
@@ -87,9 +87,9 @@ public class MiniGame_BombMonster : MiniGame_Enemy
         isSeparate = true;
         head.transform.SetParent(controller.background);
         Vector3 headPosition = transform.position;
-        Vector3 japanChe = transform.localScale;
+        Vector3 scale = transform.localScale;
         // The head flies 150 units opposite the sprite's facing and 30 units up.
-        Vector3 moveTo = new Vector3(headPosition.x + separateDistance * japanChe.x * -1, headPosition.y + separateHeight);
+        Vector3 moveTo = new Vector3(headPosition.x + separateDistance * scale.x * -1, headPosition.y + separateHeight);
 
         iTween.MoveTo(head, new Hashtable {
             { "position", moveTo },

@@ -10,7 +10,7 @@ public class MiniGame_DollMonster : MiniGame_Enemy
     public GameObject ballSummon;
     private int stage = 0;
     private bool isProtected;
-    private Vector3 origianlPos;
+    private Vector3 originalPos;
     private Vector3 topLeft;
     private Vector3 topRight;
     private Vector3 bottomLeft;
@@ -26,13 +26,13 @@ public class MiniGame_DollMonster : MiniGame_Enemy
     {
         isProtected = true;
         img.color = new Color(1, 1, 1, 0);
-        origianlPos = transform.localPosition;
+        originalPos = transform.localPosition;
         player = GameObject.FindWithTag("Player").GetComponent<MiniGame_Player>();
         // The four corners are offsets from the starting spot: 1000 to the left and 300 up.
-        topLeft = new Vector3(origianlPos.x - 1000, origianlPos.y + 300);
-        topRight = new Vector3(origianlPos.x, origianlPos.y + 300);
-        bottomLeft = new Vector3(origianlPos.x - 1000, origianlPos.y);
-        bottomRight = origianlPos;
+        topLeft = new Vector3(originalPos.x - 1000, originalPos.y + 300);
+        topRight = new Vector3(originalPos.x, originalPos.y + 300);
+        bottomLeft = new Vector3(originalPos.x - 1000, originalPos.y);
+        bottomRight = originalPos;
         transform.localPosition = bottomRight;
     }
 
@@ -113,9 +113,8 @@ public class MiniGame_DollMonster : MiniGame_Enemy
         bo.GetComponent<MiniGame_BallMonster_Summon>().boss = this;
         // bottomRight is local to the parent, so it is turned into world space before placing the
         // helper.
-        Vector3 localPos = transform.parent.TransformPoint(bottomRight);
-        Vector3 localPos_2 = new Vector3(localPos.x - 50, localPos.y - 100, 1);
-        bo.transform.position = localPos_2;
+        Vector3 worldPos = transform.parent.TransformPoint(bottomRight);
+        bo.transform.position = new Vector3(worldPos.x - 50, worldPos.y - 100, 1);
         bo.transform.SetParent(controller.background);
     }
 
@@ -220,7 +219,7 @@ public class MiniGame_DollMonster : MiniGame_Enemy
     {
         callback = action;
         // Dives to the player's x at the ground height of the start spot.
-        Vector3 pos = new Vector3(player.transform.localPosition.x, origianlPos.y, 1);
+        Vector3 pos = new Vector3(player.transform.localPosition.x, originalPos.y, 1);
         float distance = Mathf.Abs(pos.x - transform.localPosition.x);
         // The move takes one second per 200 units, kept between 0.2 and 0.75; a 100 unit distance
         // gives 0.5.

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class SelectEventPanel : Window
 {
     public Transform layout;
-    private List<SelectEventItem> mainMenuItems;
+    private List<SelectEventItem> selectEventItems;
     private float coolTime = 0.1f;
     private float currentTime;
     private int currentIndex;
@@ -17,7 +17,7 @@ public class SelectEventPanel : Window
         // Every path out of this panel must call EventEnd once to balance this EventStart.
         GameManager.EventStart();
         this.closeCallback = closeCallback;
-        mainMenuItems = new List<SelectEventItem>();
+        selectEventItems = new List<SelectEventItem>();
         
         // Item order follows the dictionary's key enumeration order, not key value order.
         foreach(var m in mapEvents.Keys)
@@ -25,12 +25,12 @@ public class SelectEventPanel : Window
             var item = GameManager.InstantiatePrefab("Prefabs/UI/SelectEventItem", layout)
                                .GetComponent<SelectEventItem>();
             item.SetUnActiveStatus();
-            mainMenuItems.Add(item);
+            selectEventItems.Add(item);
             item.Init(mapEvents[m]);
         }
 
         // An empty mapEvents dictionary makes this throw.
-        mainMenuItems[0].SetActiveStatus();
+        selectEventItems[0].SetActiveStatus();
     }
 
     private void Prev()
@@ -38,26 +38,26 @@ public class SelectEventPanel : Window
         // Same 0.1s input cooldown as the main menu.
         currentTime = Time.time + coolTime;
 
-        mainMenuItems[currentIndex].SetUnActiveStatus();
+        selectEventItems[currentIndex].SetUnActiveStatus();
         currentIndex--;
         if (currentIndex < 0)
         {
-            currentIndex = mainMenuItems.Count - 1;
+            currentIndex = selectEventItems.Count - 1;
         }
-        mainMenuItems[currentIndex].SetActiveStatus();
+        selectEventItems[currentIndex].SetActiveStatus();
     }
 
     private void Next()
     {
         currentTime = Time.time + coolTime;
 
-        mainMenuItems[currentIndex].SetUnActiveStatus();
+        selectEventItems[currentIndex].SetUnActiveStatus();
         currentIndex++;
-        if (currentIndex >= mainMenuItems.Count)
+        if (currentIndex >= selectEventItems.Count)
         {
             currentIndex = 0;
         }
-        mainMenuItems[currentIndex].SetActiveStatus();
+        selectEventItems[currentIndex].SetActiveStatus();
     }
 
     private void Handle()
@@ -65,7 +65,7 @@ public class SelectEventPanel : Window
         // The event is ended before the handler runs, so the handler can start its own event; the
         // handler gets closeCallback instead of having it called here.
         GameManager.EventEnd();
-        mainMenuItems[currentIndex].Handle(closeCallback);
+        selectEventItems[currentIndex].Handle(closeCallback);
         Destroy(gameObject);
     }
 

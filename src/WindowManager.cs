@@ -82,11 +82,11 @@ public class WindowManager : MonoBehaviour
     /// <param name="callback"></param>
     public static void CallDialog(string textPath, Action callback = null) 
     {
-        string ceshiPath = LocaleManager.GetLocaleLanguage();
-        TextAsset resourceAsset = Resources.Load("Locale/" + ceshiPath +"/" + textPath) as TextAsset;
+        string localeLanguage = LocaleManager.GetLocaleLanguage();
+        TextAsset resourceAsset = Resources.Load("Locale/" + localeLanguage +"/" + textPath) as TextAsset;
         if(resourceAsset == null) 
         {
-            Debug.LogError("找不到文件：" + "Locale/" + ceshiPath +"/" + textPath);
+            Debug.LogError("找不到文件：" + "Locale/" + localeLanguage +"/" + textPath);
             return;
         }
         // Blank lines are dropped before pairing.
