@@ -233,7 +233,7 @@ public class Dialog : Window {
             }
 
             avatarSprites.Add(key,spt);
-            Debug.Log(("Sprites/Avatar/"+role+"/"+type));
+            Debug.Log(path);
             return spt;
         }
     }

@@ -40,7 +40,7 @@ public class Map_01_0_Bed : NPC
 	/// </summary>
 	private void Event_002()
 	{
-		WindowManager.CallDialog("01_ace_room_change/01_is_survey", (System.Action)null);
+		WindowManager.CallDialog("01_ace_room_change/01_is_survey", null);
 	}
 
 }

@@ -28,7 +28,7 @@ public class Map_01_0_Door : NPC
 	/// </summary>
 	private void Event_001()
 	{
-		WindowManager.CallDialog("01_ace_room_change/07_door_tip", (System.Action)null);
+		WindowManager.CallDialog("01_ace_room_change/07_door_tip", null);
 	}
 
 	/// <summary>

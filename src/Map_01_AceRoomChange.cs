@@ -93,7 +93,7 @@ public class Map_01_AceRoomChange : Map
 		{
 			MapManager.FadeIn("black", 1f, 1f, () =>
 			{
-				WindowManager.CallDialog("01_ace_room_change/05_wakeup", (System.Action)null);
+				WindowManager.CallDialog("01_ace_room_change/05_wakeup", null);
 			});
 		}, 2f);
 	}

@@ -31,7 +31,7 @@ public class Map_01_NPC_RabbitModel : NPC
 	/// </summary>
 	private void Event_001()
 	{
-		WindowManager.CallDialog("01_ace_room/12_rabbit_model_survey", (Action)null);
+		WindowManager.CallDialog("01_ace_room/12_rabbit_model_survey", null);
 	}
 
 	protected override void TouchPlayerEvent()

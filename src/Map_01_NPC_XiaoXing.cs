@@ -38,7 +38,7 @@ public class Map_01_NPC_XiaoXing : NPC
 	/// </summary>
 	private void Event_001()
 	{
-		WindowManager.CallDialog("01_ace_room/03_talk_xiaoxing", (System.Action)null);
+		WindowManager.CallDialog("01_ace_room/03_talk_xiaoxing", null);
 	}
 
 }

@@ -36,7 +36,7 @@ public class Map_02_OuterDoor : NPC
 
 	private void Event_001()
 	{
-		WindowManager.CallDialog("02_salloon/05_out_tip", (System.Action)null);
+		WindowManager.CallDialog("02_salloon/05_out_tip", null);
 	}
 
 	private void Event_002()

@@ -31,6 +31,6 @@ public class Map_03_Desk : NPC
 
 	private void Event_002()
 	{
-		WindowManager.CallDialog("01_ace_room_change/01_is_survey", (System.Action)null);
+		WindowManager.CallDialog("01_ace_room_change/01_is_survey", null);
 	}
 }

@@ -27,7 +27,7 @@ public class Map_03_Out_Door : NPC
 
 	private void Event_001()
 	{
-		WindowManager.CallDialog("03_utility_room/05_out_tip", (System.Action)null);
+		WindowManager.CallDialog("03_utility_room/05_out_tip", null);
 	}
 
 	private void Event_002()

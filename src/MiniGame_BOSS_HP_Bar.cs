@@ -14,6 +14,6 @@ public class MiniGame_BOSS_HP_Bar : MonoBehaviour
     private void Update()
     {
         // The cast avoids integer division; for example, 30 HP out of 120 shows as 0.25.
-        slider.value = (float)monster.currentHP / (float)monster.maxHP;
+        slider.value = (float)monster.currentHP / monster.maxHP;
     }
 }

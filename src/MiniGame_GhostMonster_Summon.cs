@@ -40,8 +40,7 @@ public class MiniGame_GhostMonster_Summon : MiniGame_Enemy
     {
         if (playerTransform.position.x > transform.position.x)
         {
-            Vector3 l = new Vector3(-1, 1, 1);
-            transform.localScale = l;
+            transform.localScale = new Vector3(-1, 1, 1);
         }
     }
 
@@ -49,8 +48,7 @@ public class MiniGame_GhostMonster_Summon : MiniGame_Enemy
     {
         callback = action;
 
-        float t = 1;
-        MoveTo(targetPos, t, action, false);
+        MoveTo(targetPos, 1, action, false);
     }
 
     /// <summary>

@@ -56,7 +56,7 @@ public class Player : MonoBehaviour
     {
         Debug.Log("角色离开物体：" + collision.name + "，ID=" + collision.GetInstanceID());
         int id = collision.GetInstanceID();
-        if (touchMapEvents.ContainsKey(id)) touchMapEvents.Remove(collision.GetInstanceID());
+        if (touchMapEvents.ContainsKey(id)) touchMapEvents.Remove(id);
     }
 
     void Update()

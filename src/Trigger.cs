@@ -23,12 +23,11 @@ public class Trigger
     {
         // Null conditions always hold, like TriggerManager.CheckTriggers.
         if(triggerEvents == null) return true;
-        bool isEstablished = true;
         foreach(var triggerEvent in triggerEvents) 
         {
             if(!triggerEvent.Check()) return false;
         }
-        return isEstablished;
+        return true;
     }
 
     // 处理
