@@ -9,11 +9,10 @@ public class CommonEvent : FR_TimeManager
     public static void AceRoomAllSurveyCheck()
     {
         List<TriggerEvent> AllChecks = new List<TriggerEvent>();
-        AllChecks.Add(new TriggerSwitchEvent("map_01_computer", true));
-        AllChecks.Add(new TriggerSwitchEvent("map_01_bed", true));
-        AllChecks.Add(new TriggerSwitchEvent("map_01_showcase", true));
-        // The key is upper case, unlike the other three; it is used exactly as written.
-        AllChecks.Add(new TriggerSwitchEvent("MAP_01_FC_MACHINE", true));
+        AllChecks.Add(new TriggerSwitchEvent(GameSwitchs.MAP_01_COMPUTER, true));
+        AllChecks.Add(new TriggerSwitchEvent(GameSwitchs.MAP_01_BED, true));
+        AllChecks.Add(new TriggerSwitchEvent(GameSwitchs.MAP_01_SHOWCASE, true));
+        AllChecks.Add(new TriggerSwitchEvent(GameSwitchs.MAP_01_FC_MACHINE, true));
 
         if (TriggerManager.CheckTriggers(AllChecks))
         {

@@ -15,7 +15,7 @@ public class Map_01_0_Bed : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_bed",
+				GameSwitchs.MAP_01_BED,
 				true
 			)
 		};
@@ -29,7 +29,7 @@ public class Map_01_0_Bed : NPC
 	{
 		WindowManager.CallDialog("01_ace_room_change/02_bed", () =>
 		{
-			SavefileManager.SetSwitch("map_01_bed", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_01_BED, true);
 			// Every surveyed object runs this check after setting its own switch.
 			CommonEvent.AceRoomAllSurveyCheck();
 		});

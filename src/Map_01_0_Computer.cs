@@ -16,7 +16,7 @@ public class Map_01_0_Computer : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_computer",
+				GameSwitchs.MAP_01_COMPUTER,
 				true
 			)
 		};
@@ -30,7 +30,7 @@ public class Map_01_0_Computer : NPC
 	{
 		WindowManager.CallDialog("01_ace_room_change/03_computer", () =>
 		{
-			SavefileManager.SetSwitch("map_01_computer", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_01_COMPUTER, true);
 			CommonEvent.AceRoomAllSurveyCheck();
 		});
 	}

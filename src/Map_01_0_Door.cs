@@ -16,7 +16,7 @@ public class Map_01_0_Door : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"MAP_01_ALL_SURVEY",
+				GameSwitchs.MAP_01_ALL_SURVEY,
 				true
 			)
 		};

@@ -16,7 +16,7 @@ public class Map_01_0_FCMachine : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"MAP_01_FC_MACHINE",
+				GameSwitchs.MAP_01_FC_MACHINE,
 				true
 			)
 		};
@@ -30,7 +30,7 @@ public class Map_01_0_FCMachine : NPC
 	{
 		WindowManager.CallDialog("01_ace_room_change/06_fc_machine", () =>
 		{
-			SavefileManager.SetSwitch("MAP_01_FC_MACHINE", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_01_FC_MACHINE, true);
 			CommonEvent.AceRoomAllSurveyCheck();
 		});
 	}

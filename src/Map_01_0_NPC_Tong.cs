@@ -16,7 +16,7 @@ public class Map_01_0_NPC_Tong : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_survey_computer",
+				GameSwitchs.MAP_01_SURVEY_COMPUTER,
 				true
 			)
 		};
@@ -27,7 +27,7 @@ public class Map_01_0_NPC_Tong : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_wait_night",
+				GameSwitchs.MAP_01_WAIT_NIGHT,
 				true
 			)
 		};

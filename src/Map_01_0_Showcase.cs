@@ -16,7 +16,7 @@ public class Map_01_0_Showcase : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_showcase",
+				GameSwitchs.MAP_01_SHOWCASE,
 				true
 			)
 		};
@@ -30,7 +30,7 @@ public class Map_01_0_Showcase : NPC
 	{
 		WindowManager.CallDialog("01_ace_room_change/04_showcase", () =>
 		{
-			SavefileManager.SetSwitch("map_01_showcase", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_01_SHOWCASE, true);
 			CommonEvent.AceRoomAllSurveyCheck();
 		});
 	}

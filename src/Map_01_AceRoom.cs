@@ -16,7 +16,7 @@ public class Map_01_AceRoom : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"fc_game_result",
+				GameSwitchs.FC_GAME_RESULT,
 				true
 			)
 		};
@@ -27,7 +27,7 @@ public class Map_01_AceRoom : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"fc_game_result",
+				GameSwitchs.FC_GAME_RESULT,
 				false
 			)
 		};
@@ -37,7 +37,7 @@ public class Map_01_AceRoom : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"fc_game",
+				GameSwitchs.FC_GAME,
 				true
 			)
 		};
@@ -48,7 +48,7 @@ public class Map_01_AceRoom : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"get_email",
+				GameSwitchs.GET_EMAIL,
 				true
 			)
 		};
@@ -60,7 +60,7 @@ public class Map_01_AceRoom : Map
 	{
 		MapManager.FadeIn("black", 1f, 1f, () =>
 		{
-			WindowManager.CallDialog("01_ace_room/01_fc_game_success", "fc_game", true);
+			WindowManager.CallDialog("01_ace_room/01_fc_game_success", GameSwitchs.FC_GAME, true);
 		});
 	}
 
@@ -68,7 +68,7 @@ public class Map_01_AceRoom : Map
 	{
 		MapManager.FadeIn("black", 1f, 1f, () =>
 		{
-			WindowManager.CallDialog("01_ace_room/02_fc_game_fail", "fc_game", true);
+			WindowManager.CallDialog("01_ace_room/02_fc_game_fail", GameSwitchs.FC_GAME, true);
 		});
 	}
 

@@ -19,22 +19,22 @@ public class Map_01_AceRoomChange : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_computer",
+				GameSwitchs.MAP_01_COMPUTER,
 				true
 			),
 			new TriggerSwitchEvent
 			(
-				"map_01_bed",
+				GameSwitchs.MAP_01_BED,
 				true
 			),
 			new TriggerSwitchEvent
 			(
-				"map_01_showcase",
+				GameSwitchs.MAP_01_SHOWCASE,
 				true
 			),
 			new TriggerSwitchEvent
 			(
-				"MAP_01_FC_MACHINE",
+				GameSwitchs.MAP_01_FC_MACHINE,
 				true
 			),
 		};
@@ -46,7 +46,7 @@ public class Map_01_AceRoomChange : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"MAP_01_ALL_SURVEY",
+				GameSwitchs.MAP_01_ALL_SURVEY,
 				true
 			)
 		};
@@ -58,7 +58,7 @@ public class Map_01_AceRoomChange : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_tong_debut",
+				GameSwitchs.MAP_02_TONG_DEBUT,
 				true
 			)
 		};
@@ -69,7 +69,7 @@ public class Map_01_AceRoomChange : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_survey_computer",
+				GameSwitchs.MAP_01_SURVEY_COMPUTER,
 				true
 			)
 		};
@@ -80,7 +80,7 @@ public class Map_01_AceRoomChange : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_wait_night",
+				GameSwitchs.MAP_01_WAIT_NIGHT,
 				true
 			)
 		};
@@ -105,7 +105,7 @@ public class Map_01_AceRoomChange : Map
 	{
 		WindowManager.CallDialog("01_ace_room_change/08_all_survey", () =>
 		{
-			SavefileManager.SetSwitch("MAP_01_ALL_SURVEY", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_01_ALL_SURVEY, true);
 		});
 	}
 
@@ -119,7 +119,7 @@ public class Map_01_AceRoomChange : Map
 			// Player is placed at the computer, (0.44, -0.8), before the reload so it shows while
 			// faded out.
 			MapManager.SetPlayerPosition(0.44f, -0.8f, 1f);
-			SavefileManager.SetSwitch("map_01_survey_computer", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_01_SURVEY_COMPUTER, true);
 			MapManager.ReloadMap();
 		});
 	}
@@ -137,7 +137,7 @@ public class Map_01_AceRoomChange : Map
 				MapManager.FadeOut("black", 1f, 1f, () =>
 				{
 					// Switch set while faded out; the reload then picks WaitNight.
-					SavefileManager.SetSwitch("map_01_wait_night", true);
+					SavefileManager.SetSwitch(GameSwitchs.MAP_01_WAIT_NIGHT, true);
 					MapManager.ReloadMap();
 				});
 			});

@@ -16,7 +16,7 @@ public class Map_01_NPC_RabbitModel : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_01_rabbit_model",
+				GameSwitchs.MAP_01_RABBIT_MODEL,
 				true
 			)
 		};
@@ -37,14 +37,14 @@ public class Map_01_NPC_RabbitModel : NPC
 	protected override void TouchPlayerEvent()
 	{
 		// The touch dialog plays only once; after the switch it does nothing.
-		if (SavefileManager.GetSwitch("map_01_rabbit_model"))
+		if (SavefileManager.GetSwitch(GameSwitchs.MAP_01_RABBIT_MODEL))
 		{
 			return;
 		}
 
 		WindowManager.CallDialog("01_ace_room/11_rabbit_model", () =>
 		{
-			SavefileManager.SetSwitch("map_01_rabbit_model", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_01_RABBIT_MODEL, true);
 			// Reload so SetEvents picks the entry that matches the new switch.
 			MapManager.ReloadMap();
 		});

@@ -14,7 +14,7 @@ public class Map_01_NPC_XiaoXing : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"fc_game_result",
+				GameSwitchs.FC_GAME_RESULT,
 				false
 			)
 		};
@@ -25,7 +25,7 @@ public class Map_01_NPC_XiaoXing : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"get_email",
+				GameSwitchs.GET_EMAIL,
 				true
 			)
 		};

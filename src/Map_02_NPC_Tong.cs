@@ -15,7 +15,7 @@ public class Map_02_NPC_Tong : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_tong_debut",
+				GameSwitchs.MAP_02_TONG_DEBUT,
 				true
 			)
 		};
@@ -26,7 +26,7 @@ public class Map_02_NPC_Tong : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_strange_event",
+				GameSwitchs.MAP_02_STRANGE_EVENT,
 				true
 			)
 		};

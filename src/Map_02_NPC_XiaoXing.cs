@@ -15,7 +15,7 @@ public class Map_02_NPC_XiaoXing : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"MAP_01_ALL_SURVEY",
+				GameSwitchs.MAP_01_ALL_SURVEY,
 				true
 			)
 		};

@@ -16,7 +16,7 @@ public class Map_02_OuterDoor : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_knock_out_door",
+				GameSwitchs.MAP_02_KNOCK_OUT_DOOR,
 				true
 			)
 		};
@@ -27,7 +27,7 @@ public class Map_02_OuterDoor : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_tong_debut",
+				GameSwitchs.MAP_02_TONG_DEBUT,
 				true
 			)
 		};
@@ -49,7 +49,7 @@ public class Map_02_OuterDoor : NPC
 				WindowManager.CallDialog("02_salloon/10_tong_talk", () =>
 				{
 					WindowManager.HideImage();
-					SavefileManager.SetSwitch("map_02_tong_debut", true);
+					SavefileManager.SetSwitch(GameSwitchs.MAP_02_TONG_DEBUT, true);
 					MapManager.FadeOut("black", 1f, 1f, () =>
 					{
 						// Reloads this same salon with the player at (-3.43, -0.5) after the debut

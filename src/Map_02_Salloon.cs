@@ -19,7 +19,7 @@ public class Map_02_Salloon : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"MAP_01_ALL_SURVEY",
+				GameSwitchs.MAP_01_ALL_SURVEY,
 				true
 			)
 		};
@@ -31,7 +31,7 @@ public class Map_02_Salloon : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_sister_room",
+				GameSwitchs.MAP_02_SISTER_ROOM,
 				true
 			)
 		};
@@ -42,7 +42,7 @@ public class Map_02_Salloon : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_paper",
+				GameSwitchs.MAP_02_PAPER,
 				true
 			)
 		};
@@ -55,7 +55,7 @@ public class Map_02_Salloon : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_knock_out_door",
+				GameSwitchs.MAP_02_KNOCK_OUT_DOOR,
 				true
 			)
 		};
@@ -66,7 +66,7 @@ public class Map_02_Salloon : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_tong_debut",
+				GameSwitchs.MAP_02_TONG_DEBUT,
 				true
 			)
 		};
@@ -77,7 +77,7 @@ public class Map_02_Salloon : Map
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_strange_event",
+				GameSwitchs.MAP_02_STRANGE_EVENT,
 				true
 			)
 		};
@@ -124,7 +124,7 @@ public class Map_02_Salloon : Map
 	private void Night()
 	{
 		// get_email is set before the map change so AceRoom's SelectGame trigger fires on arrival.
-		SavefileManager.SetSwitch("get_email", true);
+		SavefileManager.SetSwitch(GameSwitchs.GET_EMAIL, true);
 
 		MapManager.GoToMap("01_AceRoom", 1.44f, -0.8f, 1f);
 	}
@@ -132,13 +132,13 @@ public class Map_02_Salloon : Map
 	private void SisterRoom()
 	{
 		WindowManager.CallDialog("02_salloon/06_sister_room", 
-			"map_02_sister_room", true);
+			GameSwitchs.MAP_02_SISTER_ROOM, true);
 	}
 
 	private void KnockDoor()
 	{
 		WindowManager.CallDialog("02_salloon/08_knock_out_door", 
-			"map_02_knock_out_door", true);
+			GameSwitchs.MAP_02_KNOCK_OUT_DOOR, true);
 	}
 
 	private void TongDebut()
@@ -164,7 +164,7 @@ public class Map_02_Salloon : Map
 		WindowManager.HideImage();
 		WindowManager.CallDialog("02_salloon/13_strange_event", () =>
 		{
-			SavefileManager.SetSwitch("map_02_strange_event", true);
+			SavefileManager.SetSwitch(GameSwitchs.MAP_02_STRANGE_EVENT, true);
 			MapManager.ReloadMap();
 		});
 	}

@@ -16,7 +16,7 @@ public class Map_02_UtilityRoomDoor : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_paper",
+				GameSwitchs.MAP_02_PAPER,
 				true
 			)
 		};

@@ -16,7 +16,7 @@ public class Map_03_Desk : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_paper",
+				GameSwitchs.MAP_02_PAPER,
 				true
 			)
 		};
@@ -26,7 +26,7 @@ public class Map_03_Desk : NPC
 	private void Event_001()
 	{
 		WindowManager.CallDialog("03_utility_room/03_desk", 
-			"map_02_paper", true);
+			GameSwitchs.MAP_02_PAPER, true);
 	}
 
 	private void Event_002()

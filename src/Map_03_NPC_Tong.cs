@@ -18,7 +18,7 @@ public class Map_03_NPC_Tong : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_tong_visit",
+				GameSwitchs.MAP_02_TONG_VISIT,
 				true
 			)
 		};
@@ -29,7 +29,7 @@ public class Map_03_NPC_Tong : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_tong_visit_end",
+				GameSwitchs.MAP_02_TONG_VISIT_END,
 				true
 			)
 		};

@@ -18,7 +18,7 @@ public class Map_03_Out_Door : NPC
 		{
 			new TriggerSwitchEvent
 			(
-				"map_02_paper",
+				GameSwitchs.MAP_02_PAPER,
 				true
 			)
 		};

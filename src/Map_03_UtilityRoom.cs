@@ -4,20 +4,20 @@ public class Map_03_UtilityRoom : Map {
     protected override void SetInitTriggers() {
         CreateNewTriggerEvent(null, Event_001);
         CreateNewTriggerEvent(new List<TriggerEvent>() {
-            new TriggerSwitchEvent("map_02_paper", true)
+            new TriggerSwitchEvent(GameSwitchs.MAP_02_PAPER, true)
         }, null);
         CreateNewTriggerEvent(new List<TriggerEvent>() {
-            new TriggerSwitchEvent("map_02_strange_event", true)
+            new TriggerSwitchEvent(GameSwitchs.MAP_02_STRANGE_EVENT, true)
         }, Event_002);
         // Event_002 sets this switch and then reloads the map, so this entry ties the reloaded
         // room to Event_003.
         CreateNewTriggerEvent(new List<TriggerEvent>() {
-            new TriggerSwitchEvent("map_02_tong_visit", true)
+            new TriggerSwitchEvent(GameSwitchs.MAP_02_TONG_VISIT, true)
         }, Event_003);
         // Event_003 sets this switch just before its own reload, and this entry pairs it with no
         // action.
         CreateNewTriggerEvent(new List<TriggerEvent>() {
-            new TriggerSwitchEvent("map_02_tong_visit_end", true)
+            new TriggerSwitchEvent(GameSwitchs.MAP_02_TONG_VISIT_END, true)
         }, null);
     }
     void Event_001() {
@@ -30,7 +30,7 @@ public class Map_03_UtilityRoom : Map {
         // -> 페이드 아웃
         MapManager.FadeOut("black", 1f, 1f, () => {
             // 스위치 설정
-            SavefileManager.SetSwitch("map_02_tong_visit", true);
+            SavefileManager.SetSwitch(GameSwitchs.MAP_02_TONG_VISIT, true);
             // -> 리로딩
             MapManager.ReloadMap();
         });
@@ -51,7 +51,7 @@ public class Map_03_UtilityRoom : Map {
                             WindowManager.HideImage();
                             WindowManager.CallDialog("03_utility_room/08_strange_paper_end", () => {
                                 // 스위치 설정
-                                SavefileManager.SetSwitch("map_02_tong_visit_end", true);
+                                SavefileManager.SetSwitch(GameSwitchs.MAP_02_TONG_VISIT_END, true);
                                 // The switch is saved before the reload so the reloaded room sees
                                 // it.
                                 MapManager.ReloadMap();

@@ -11,7 +11,7 @@ public class MiniGame_GameOver_Fail : MiniGame_GameOver
     void Start()
     {
         // Stores the failed result before the screen plays out.
-        SavefileManager.SetSwitch("fc_game_result", false);
+        SavefileManager.SetSwitch(GameSwitchs.FC_GAME_RESULT, false);
         Wait(TitleMove, 0.5f);
         // The return to the main game is timed from Start, 3.5 seconds in, whether or not the
         // animations have finished.

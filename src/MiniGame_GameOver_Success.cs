@@ -312,7 +312,7 @@ public class MiniGame_GameOver_Success : MiniGame_GameOver
         }, 4f);
 
         // The result is written right away rather than after the 6 s delay.
-        SavefileManager.SetSwitch("fc_game_result", true);
+        SavefileManager.SetSwitch(GameSwitchs.FC_GAME_RESULT, true);
 
         Wait(() =>
         {
