@@ -9,7 +9,7 @@ public class MainScene : FR_TimeManager {
 
     void Start()
     {
-        // The game always begins in this map at this position, facing -1.
-        MapManager.GoToMap("01_AceRoom", 0, -0.8f, -1);
+        // The game always begins in this map at this position, facing left.
+        MapManager.GoToMap("01_AceRoom", 0, -0.8f, Direct.LEFT);
     }
 }

@@ -36,8 +36,8 @@ public class Map_01_0_Door : NPC
 	/// </summary>
 	private void Event_002()
 	{
-		// Arrive in the salon at (-8.2, -0.5), facing 1.
-		MapManager.GoToMap("02_Salloon", -8.2f, -0.5f, 1f);
+		// Arrive in the salon at (-8.2, -0.5), facing right.
+		MapManager.GoToMap("02_Salloon", -8.2f, -0.5f, Direct.RIGHT);
 	}
 
 }

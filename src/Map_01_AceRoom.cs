@@ -100,8 +100,8 @@ public class Map_01_AceRoom : Map
 		{
 			WindowManager.CallDialog("01_ace_room/10_power_failure", () =>
 			{
-				// Leads to the changed room; the player lands at (-2.8, -0.8) facing 1.
-				MapManager.GoToMap("01_AceRoomChange", -2.8f, -0.8f, 1f);
+				// Leads to the changed room; the player lands at (-2.8, -0.8) facing right.
+				MapManager.GoToMap("01_AceRoomChange", -2.8f, -0.8f, Direct.RIGHT);
 			});
 		});
 	}

@@ -118,7 +118,7 @@ public class Map_01_AceRoomChange : Map
 		{
 			// Player is placed at the computer, (0.44, -0.8), before the reload so it shows while
 			// faded out.
-			MapManager.SetPlayerPosition(0.44f, -0.8f, 1f);
+			MapManager.SetPlayerPosition(0.44f, -0.8f, Direct.RIGHT);
 			SavefileManager.SetSwitch(GameSwitchs.MAP_01_SURVEY_COMPUTER, true);
 			MapManager.ReloadMap();
 		});

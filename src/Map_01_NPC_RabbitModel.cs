@@ -55,11 +55,11 @@ public class Map_01_NPC_RabbitModel : NPC
 	/// </summary>
 	private void SetPosition()
 	{
-		// Fixed spot after the first encounter: (5.89, -0.523), facing 1.
+		// Fixed spot after the first encounter: (5.89, -0.523), facing right.
 		SetPosition(
 			5.89f,
 			-0.523f,
-			1f
+			Direct.RIGHT
 			);
 	}
 }

@@ -35,7 +35,7 @@ public class Map_02_NPC_Tong : NPC
 
 	private void SetPosition()
 	{
-		// Placed at (-0.98, -0.55) facing -1.
-		SetPosition(-0.98f, -0.55f, -1f);
+		// Placed at (-0.98, -0.55) facing left.
+		SetPosition(-0.98f, -0.55f, Direct.LEFT);
 	}
 }

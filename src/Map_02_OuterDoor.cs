@@ -54,7 +54,7 @@ public class Map_02_OuterDoor : NPC
 					{
 						// Reloads this same salon with the player at (-3.43, -0.5) after the debut
 						// switch.
-						MapManager.GoToMap("02_Salloon", -3.43f, -0.5f, 1f);
+						MapManager.GoToMap("02_Salloon", -3.43f, -0.5f, Direct.RIGHT);
 					});
 				});
 		}); 

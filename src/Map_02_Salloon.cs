@@ -126,7 +126,7 @@ public class Map_02_Salloon : Map
 		// get_email is set before the map change so AceRoom's SelectGame trigger fires on arrival.
 		SavefileManager.SetSwitch(GameSwitchs.GET_EMAIL, true);
 
-		MapManager.GoToMap("01_AceRoom", 1.44f, -0.8f, 1f);
+		MapManager.GoToMap("01_AceRoom", 1.44f, -0.8f, Direct.RIGHT);
 	}
 
 	private void SisterRoom()

@@ -33,8 +33,8 @@ public class Map_02_UtilityRoomDoor : NPC
 
 	private void Event_002()
 	{
-		// Arrive in the utility room at (2.9, -1.3), facing -1.
-		MapManager.GoToMap("03_UtilityRoom", 2.9f, -1.3f, -1f);
+		// Arrive in the utility room at (2.9, -1.3), facing left.
+		MapManager.GoToMap("03_UtilityRoom", 2.9f, -1.3f, Direct.LEFT);
 	}
 
 }

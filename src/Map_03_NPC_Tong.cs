@@ -38,8 +38,8 @@ public class Map_03_NPC_Tong : NPC
 
 	private void SetPosition()
 	{
-		// Placed at (-1.15, -1.31) facing 1.
-		SetPosition(-1.15f, -1.31f, 1f);
+		// Placed at (-1.15, -1.31) facing right.
+		SetPosition(-1.15f, -1.31f, Direct.RIGHT);
 	}
 
 

@@ -32,7 +32,7 @@ public class Map_03_Out_Door : NPC
 
 	private void Event_002()
 	{
-		// Arrive in the salon at (-6.35, -0.5), facing 1.
-		MapManager.GoToMap("02_Salloon", -6.35f, -0.5f, 1f);
+		// Arrive in the salon at (-6.35, -0.5), facing right.
+		MapManager.GoToMap("02_Salloon", -6.35f, -0.5f, Direct.RIGHT);
 	}
 }

@@ -37,7 +37,7 @@ public class Map_03_UtilityRoom : Map {
     }
     void Event_003() {
         // -> 위치 조정
-        MapManager.SetPlayerPosition(0.42f, -1.29f, -1f);
+        MapManager.SetPlayerPosition(0.42f, -1.29f, Direct.LEFT);
         // -> 페이드 인 / 대사 자동 재생
         MapManager.FadeIn("black", 1f, 1f, () => {
             WaitEvent(() => {

@@ -85,11 +85,11 @@ public class Player : MonoBehaviour
         if (horizontal < 0) 
         {
             // Facing is kept as a scale of exactly -1 or 1; zero input keeps the previous facing.
-            theScale.x = -1;
+            theScale.x = Direct.LEFT;
         }
         else if (horizontal > 0)
         {
-            theScale.x = 1;
+            theScale.x = Direct.RIGHT;
         }
         transform.localScale = theScale;
 
