@@ -60,7 +60,7 @@ public class LocaleManager : MonoBehaviour
             string[] kv = item.Split(new Char[] {'='} );
             // Lines with no '=' or more than one are dropped, so values cannot contain '='.
             if(kv.Length != 2) continue;
-            // A repeated key throws, as does loading a category twice at line 303.
+            // A repeated key throws, as does loading a category twice.
             textDictionary.Add(kv[0], kv[1]);
         }
 

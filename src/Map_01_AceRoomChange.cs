@@ -129,7 +129,7 @@ public class Map_01_AceRoomChange : Map
 	/// </summary>
 	private void TalkTong()
 	{
-		// Here the fade in has 0.5 for its second argument, not the 1 used by the other fades.
+		// Here the fade in waits 0.5 s after it ends, not the 1 s of the other fades.
 		MapManager.FadeIn("black", 1f, 0.5f, () =>
 		{
 			WindowManager.CallDialog("01_ace_room_change/09_tong_visit", () =>

@@ -214,8 +214,7 @@ public class MiniGame_GameOver_Success : MiniGame_GameOver
     }
 
     /// <summary>
-    /// The chain stops here; GoAway must be called from outside, presumably by the panel, to
-    /// continue.
+    /// The chain stops here; the panel calls GoAway when its text has scrolled by.
     /// </summary>
     private void ShowBlackPanel()
     {
