@@ -16,13 +16,13 @@ public class MainMenu : StackComponent
         this.closeCallback = closeCallback;
         mainMenuItems = new List<MainMenuItem>();
 
-        var objArray = new string[] { "item", "role", "equipment", "savefile" };
+        var keys = new string[] { "item", "role", "equipment", "savefile" };
 
-        foreach (var obj in objArray)
+        foreach (var key in keys)
         {
             var item = GameManager.InstantiatePrefab("Prefabs/UI/MainMenuItem", layout)
                                .GetComponent<MainMenuItem>();
-            item.Init(obj);
+            item.Init(key);
             item.SetUnActiveStatus();
             mainMenuItems.Add(item);
         }

@@ -178,15 +178,15 @@ public class MiniGame_DollMonster : MiniGame_Enemy
 
     private void CreateSummonGhostMonster(Vector3 pos)
     {
-        GameObject m = Instantiate(ghostSummon);
-        MiniGame_GhostMonster_Summon s = m.GetComponent<MiniGame_GhostMonster_Summon>();
-        s.img.color = new Color(1, 1, 1, 0);
-        s.boss = this;
+        GameObject ghost = Instantiate(ghostSummon);
+        MiniGame_GhostMonster_Summon summon = ghost.GetComponent<MiniGame_GhostMonster_Summon>();
+        summon.img.color = new Color(1, 1, 1, 0);
+        summon.boss = this;
         // Points are given in the parent's local space and are turned into world space before the
         // helper is reparented.
         pos = transform.parent.TransformPoint(pos);
-        m.transform.position = pos;
-        m.transform.SetParent(controller.background);
+        ghost.transform.position = pos;
+        ghost.transform.SetParent(controller.background);
     }
 
 

@@ -20,13 +20,13 @@ public class SelectEventPanel : Window
         selectEventItems = new List<SelectEventItem>();
         
         // Item order follows the dictionary's key enumeration order, not key value order.
-        foreach(var m in mapEvents.Keys)
+        foreach(var id in mapEvents.Keys)
         {
             var item = GameManager.InstantiatePrefab("Prefabs/UI/SelectEventItem", layout)
                                .GetComponent<SelectEventItem>();
             item.SetUnActiveStatus();
             selectEventItems.Add(item);
-            item.Init(mapEvents[m]);
+            item.Init(mapEvents[id]);
         }
 
         // An empty mapEvents dictionary makes this throw.
