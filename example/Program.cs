@@ -11,10 +11,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Scenes"), "*.prefab"))
-        {
-            SceneManager.Register(Path.GetFileNameWithoutExtension(file), file);
-        }
+        SceneManager.RegisterScenes(Path.Combine(AppContext.BaseDirectory, "Scenes"));
         SceneManager.LoadScene(args.Length > 0 ? args[0] : "MiniGame");
         Engine.Frame();
         Print();

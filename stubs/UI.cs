@@ -83,8 +83,12 @@ namespace UnityEngine.SceneManagement
         static readonly Dictionary<string, string> scenes = new Dictionary<string, string>();
         static string pending;
 
-        // The stand-in's own call, for the host: a scene is a file in the prefab format.
-        public static void Register(string name, string file) => scenes[name] = file;
+        // The stand-in's own call, for the host: each NAME.prefab file of the folder, in the prefab
+        // format, is the scene NAME.
+        public static void RegisterScenes(string folder)
+        {
+            foreach (string file in Directory.GetFiles(folder, "*.prefab")) scenes[Path.GetFileNameWithoutExtension(file)] = file;
+        }
 
         // At the end of the frame every scene object is destroyed and the scene is built.
         public static void LoadScene(string name)

@@ -10,10 +10,7 @@ public static class Host
 {
     static Host()
     {
-        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Scenes"), "*.prefab"))
-        {
-            SceneManager.Register(Path.GetFileNameWithoutExtension(file), file);
-        }
+        SceneManager.RegisterScenes(Path.Combine(AppContext.BaseDirectory, "Scenes"));
     }
 
     public static void Start(string scene)
