@@ -67,7 +67,8 @@ namespace UnityEngine
             float dt = Engine.FrameTime;
             List<GameObject> objects = Taking();
             List<BoxCollider2D> colliders = Colliders(objects);
-            List<BoxCollider2D> grounds = colliders.Where(c => !c.isTrigger && !HasBody(c)).ToList();
+            var bodied = new HashSet<BoxCollider2D>(colliders.Where(HasBody));
+            List<BoxCollider2D> grounds = colliders.Where(c => !c.isTrigger && !bodied.Contains(c)).ToList();
             foreach (Rigidbody2D rb in objects.Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null))
             {
                 rb.velocity = rb.velocity + gravity * (rb.gravityScale * dt);
@@ -87,7 +88,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     BoxCollider2D a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject || !(HasBody(a) || HasBody(b))) continue;
+                    if (a.gameObject == b.gameObject || !(bodied.Contains(a) || bodied.Contains(b))) continue;
                     if (!Touching(a, b, Touch)) continue;
                     now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
                 }

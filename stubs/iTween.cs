@@ -44,7 +44,7 @@ public class iTween : MonoBehaviour
         tween.time = Number("time", 1);
         tween.isLocal = kind == "MoveBy" || args["isLocal"] is true;
         Vector3 start = kind == "RotateTo" ? tween.transform.eulerAngles : tween.isLocal ? tween.transform.localPosition : tween.transform.position;
-        Vector3 end = start;
+        Vector3 end;
         if (kind == "ValueTo")
         {
             start = new Vector3(Number("from", 0), 0);
