@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -90,7 +89,7 @@ public class GameTests
         Host.Run(1);
         Assert.Contains("妹妹的床", Host.Texts());
         Assert.Contains("柜子", Host.Texts());
-        SelectEventItem[] items = Engine.AllObjects().Select(g => g.GetComponent<SelectEventItem>()).Where(i => i != null).ToArray();
+        SelectEventItem[] items = Host.FindAll<SelectEventItem>();
         Assert.True(items[0].arrow.activeSelf);
         Host.Press(KeyCode.UpArrow);
         Host.Run(6);
@@ -185,7 +184,7 @@ public class GameTests
         Host.Start("Game");
         Host.Idle();
         MapManager.GoToMap("02_Salloon", -3.6f, -0.5f, 1f);
-        for (int i = 0; i < 500 && Host.Find<Dialog>() == null; i++) Host.Run(1);
+        Host.RunUntil(() => Host.Find<Dialog>() != null, 500);
         Assert.True(WindowManager.cg != null && MapManager.fadeEffect != null);
 
         Host.Press(KeyCode.Q);
@@ -211,7 +210,7 @@ public class GameTests
         Assert.Equal(new[] { "▶", "物品", "角色", "装备", "存档" }, Host.Texts());
         Host.Press(KeyCode.UpArrow);
         Host.Run(6);
-        MainMenuItem[] items = Engine.AllObjects().Select(g => g.GetComponent<MainMenuItem>()).Where(i => i != null).ToArray();
+        MainMenuItem[] items = Host.FindAll<MainMenuItem>();
         Assert.True(items[3].arrow.activeSelf);
         Host.Press(KeyCode.DownArrow);
         Host.Run(6);

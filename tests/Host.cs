@@ -36,8 +36,23 @@ public static class Host
         Input.SetKey(key, false);
     }
 
-    public static T Find<T>() where T : Component =>
-        Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+    // Runs frames until the condition holds, at most max.
+    public static void RunUntil(Func<bool> until, int max)
+    {
+        for (int i = 0; i < max && !until(); i++) Engine.Frame();
+    }
+
+    public static void Hold(KeyCode key, Func<bool> until, int max = 2000)
+    {
+        Input.SetKey(key, true);
+        RunUntil(until, max);
+        Input.SetKey(key, false);
+    }
+
+    public static T[] FindAll<T>() where T : Component =>
+        Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
+
+    public static T Find<T>() where T : Component => FindAll<T>().FirstOrDefault();
 
     public static string[] Texts() =>
         Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Text>()).Where(t => t != null && t.text != "").Select(t => t.text).ToArray();
@@ -65,9 +80,7 @@ public static class Host
     public static void WalkTo(float x)
     {
         KeyCode key = x < Player.position.x ? KeyCode.LeftArrow : KeyCode.RightArrow;
-        Input.SetKey(key, true);
-        for (int i = 0; i < 1000 && (key == KeyCode.LeftArrow ? Player.position.x > x : Player.position.x < x); i++) Engine.Frame();
-        Input.SetKey(key, false);
+        Hold(key, () => key == KeyCode.LeftArrow ? Player.position.x <= x : Player.position.x >= x, 1000);
         Run(1);
     }
 

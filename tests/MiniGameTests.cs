@@ -15,13 +15,6 @@ public class MiniGameTests
         player = Host.Find<MiniGame_Player>();
     }
 
-    static void Hold(KeyCode key, System.Func<bool> until, int max = 2000)
-    {
-        Input.SetKey(key, true);
-        for (int i = 0; i < max && !until(); i++) Engine.Frame();
-        Input.SetKey(key, false);
-    }
-
     static int Hearts => Engine.AllObjects().Count(g => g.GetComponent<MiniGame_Heart>() != null && g.GetComponent<UnityEngine.UI.Image>().sprite.name == "heart_full");
 
     // A star of the player's that lands on the enemy.
@@ -89,7 +82,7 @@ public class MiniGameTests
     public void LosingTheLastHeartEndsInTheFailScreenAndTheFailDialog()
     {
         Play();
-        Hold(KeyCode.RightArrow, () => Hearts < 3);
+        Host.Hold(KeyCode.RightArrow, () => Hearts < 3);
         Assert.Equal(2, Hearts);
         Host.Run(5);
         Assert.Equal(2, Hearts);
@@ -99,7 +92,7 @@ public class MiniGameTests
         Host.Run(2);
         Assert.Equal(1, Hearts);
 
-        Hold(KeyCode.RightArrow, () => Hearts == 0);
+        Host.Hold(KeyCode.RightArrow, () => Hearts == 0);
         Host.Run(150);
         Assert.NotNull(Host.Find<MiniGame_GameOver_Fail>());
         Assert.False(SavefileManager.GetSwitch("fc_game_result"));
@@ -132,7 +125,7 @@ public class MiniGameTests
         Host.Run(60);
         Assert.True(rubbish == null);
 
-        Hold(KeyCode.RightArrow, () => ball.rb.velocity.x != 0);
+        Host.Hold(KeyCode.RightArrow, () => ball.rb.velocity.x != 0);
         Assert.True(ball.transform.position.x - player.transform.position.x < 700);
     }
 
@@ -141,7 +134,7 @@ public class MiniGameTests
     {
         Play();
         MiniGame_RubbishMonster rubbish = Host.Find<MiniGame_RubbishMonster>();
-        Hold(KeyCode.RightArrow, () => player.transform.position.x > 430);
+        Host.Hold(KeyCode.RightArrow, () => player.transform.position.x > 430);
         Host.Run(20);
         Assert.True(rubbish.rb.velocity.x < 0);
     }
@@ -150,7 +143,7 @@ public class MiniGameTests
     public void ItemsAddScoreAndHeartsUpToTheMaximum()
     {
         Play();
-        Hold(KeyCode.RightArrow, () => player.transform.position.x > 340);
+        Host.Hold(KeyCode.RightArrow, () => player.transform.position.x > 340);
         Host.Run(1);
         Assert.Equal("50", Host.Find<MiniGame_Controller>().scoreText.text);
         Assert.Contains("+50", Host.Texts());
@@ -183,7 +176,7 @@ public class MiniGameTests
         for (int i = 0; i < 5; i++) Shoot(boss);
         Shoot(boss);
         Assert.Equal(3, stage.GetValue(boss));
-        for (int i = 0; i < 300 && Host.Find<MiniGame_BallMonster_Summon>() == null; i++) Host.Run(1);
+        Host.RunUntil(() => Host.Find<MiniGame_BallMonster_Summon>() != null, 300);
         MiniGame_BallMonster_Summon summon = Host.Find<MiniGame_BallMonster_Summon>();
 
         while (!boss.isDead) Shoot(boss);
@@ -194,9 +187,9 @@ public class MiniGameTests
         Assert.NotNull(doll);
         player.currentHP = 3;
 
-        Hold(doll.transform.position.x < player.transform.position.x ? KeyCode.LeftArrow : KeyCode.RightArrow, () => Host.Find<MiniGame_GameOver_Success>() != null, 300);
+        Host.Hold(doll.transform.position.x < player.transform.position.x ? KeyCode.LeftArrow : KeyCode.RightArrow, () => Host.Find<MiniGame_GameOver_Success>() != null, 300);
         Assert.NotNull(Host.Find<MiniGame_GameOver_Success>());
-        for (int i = 0; i < 3000 && Host.Map == null; i++) Host.Run(1);
+        Host.RunUntil(() => Host.Map != null, 3000);
         Assert.True(SavefileManager.GetSwitch("fc_game_result"));
         Host.Run(30);
         Assert.Contains(Host.Texts(), t => "赢了！卡池归我们了。".StartsWith(t));
